@@ -1,0 +1,35 @@
+const { test, before, after } = require('node:test');
+const assert = require('node:assert');
+const { spawn } = require('node:child_process');
+const { chromium } = require('playwright-core');
+
+const site = 'http://127.0.0.1:8080/stubs/Default.aspx';
+const feeds = '/stubs/feeds/news.xml,/stubs/feeds/events.xml';
+let host, browser;
+
+before(async () => {
+  host = spawn('stubs/host', { detached: true, stdio: 'ignore' });
+  for (let i = 0; i < 120 && !(await fetch(site).then(r => r.ok, () => false)); i++)
+    await new Promise(r => setTimeout(r, 500));
+  browser = await chromium.launch({ executablePath: '/usr/bin/chromium', args: ['--disable-gpu', '--disable-quic',
+    '--host-resolver-rules=MAP ajax.googleapis.com 127.0.0.1:8443', '--ignore-certificate-errors'] });
+});
+after(async () => { await browser?.close(); process.kill(-host.pid); });
+
+test('the page writes the markup, then the three fields; a postback keeps the posted value', async () => {
+  const html = await (await fetch(`${site}?urls=${feeds}&headers=News,Events&theme=sunny`)).text();
+  const order = ['id="LoadingDiv"', 'id="RSSFeedsMain"', 'id="RSSViewer"', 'class="tabs"',
+    `id="RSSURLsHidden" name="ctl01$RSSURLsHidden" value="${feeds}"`,
+    'id="RSSHeadersHidden" name="ctl01$RSSHeadersHidden" value="News,Events"', 'id="Theme" name="ctl01$Theme" value="sunny"'];
+  const at = order.map(s => html.indexOf(s));
+  assert.ok(at.every((p, i) => p > (at[i - 1] ?? -1)), html);
+  assert.match(await (await fetch(`${site}?headers=News`)).text(), /id="RSSURLsHidden" name="ctl01\$RSSURLsHidden" \/>/);
+
+  const page = await browser.newPage();
+  await page.goto(`${site}?urls=${feeds}`);
+  await Promise.all([page.waitForNavigation(), page.evaluate(() => {
+    RSSURLsHidden.value = '/stubs/feeds/events.xml';
+    document.forms[0].submit();
+  })]);
+  assert.equal(await page.inputValue('#RSSURLsHidden'), '/stubs/feeds/events.xml');
+});
