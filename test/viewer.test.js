@@ -16,6 +16,14 @@ before(async () => {
 });
 after(async () => { await browser?.close(); process.kill(-host.pid); });
 
+async function open(query) {
+  const page = await browser.newPage();
+  await page.goto(`${site}?${query}`);
+  await page.waitForSelector('#LoadingDiv', { state: 'hidden' });
+  return page;
+}
+const tabs = page => page.$$eval('#RSSViewer ul.tabs a', links => links.map(a => a.textContent));
+
 test('the page writes the markup, then the three fields; a postback keeps the posted value', async () => {
   const html = await (await fetch(`${site}?urls=${feeds}&headers=News,Events&theme=sunny`)).text();
   const order = ['id="LoadingDiv"', 'id="RSSFeedsMain"', 'id="RSSViewer"', 'class="tabs"',
@@ -32,4 +40,25 @@ test('the page writes the markup, then the three fields; a postback keeps the po
     document.forms[0].submit();
   })]);
   assert.equal(await page.inputValue('#RSSURLsHidden'), '/stubs/feeds/events.xml');
+});
+
+test('the feeds show as tabs in the chosen theme', async () => {
+  const page = await open(`urls=${feeds}&headers=News,Events&theme=sunny`);
+  assert.deepEqual(await tabs(page), ['News', 'Events']);
+  assert.match(await page.textContent('#RSSFeed0'), /Office move.*New intranet/s);
+  assert.match(await page.textContent('#RSSFeed1'), /Winter party.*Team day/s);
+  assert.ok(await page.$('link[href$="/themes/sunny/jquery-ui.css"]'));
+  assert.ok(await page.isVisible('#RSSFeedsMain'));
+});
+
+test('a feed that fails shows a message; a tab with no name is titled by its URL', async () => {
+  const page = await open('urls=/stubs/feeds/news.xml,/stubs/feeds/none.xml,/stubs/feeds/events.xml&headers=News,None');
+  assert.deepEqual(await tabs(page), ['News', 'None', '/stubs/feeds/events.xml']);
+  assert.match(await page.textContent('#RSSFeed0'), /Office move/);
+  assert.match(await page.textContent('#RSSFeed1'), /could not be loaded/);
+  assert.match(await page.textContent('#RSSFeed2'), /Winter party/);
+});
+
+test('no URLs give no tab', async () => {
+  assert.deepEqual(await tabs(await open('urls=&headers=News')), []);
 });
