@@ -94,12 +94,9 @@ namespace RSS_Viewer_for_Lists.RSS_viewer
         protected void Page_Load(object sender, EventArgs e)
         {
 
-            // On a postback the hidden fields keep their values from view state, so they are
-            // filled only on the first load of the page.
-            if (!Page.IsPostBack)
-            {
-                Fire();
-            }
+            // Filled on every load, postbacks included, so settings changed in the edit pane reach
+            // the page.
+            Fire();
         }
 
 

@@ -24,7 +24,7 @@ async function open(query) {
 }
 const tabs = page => page.$$eval('#RSSViewer ul.tabs a', links => links.map(a => a.textContent));
 
-test('the page writes the markup, then the three fields; a postback keeps the posted value', async () => {
+test('the page writes the markup, then the three fields; a postback writes the settings it applies', async () => {
   const html = await (await fetch(`${site}?urls=${feeds}&headers=News,Events&theme=sunny`)).text();
   const order = ['id="LoadingDiv"', 'id="RSSFeedsMain"', 'id="RSSViewer"', 'class="tabs"',
     `id="RSSURLsHidden" name="ctl01$RSSURLsHidden" value="${feeds}"`,
@@ -36,10 +36,11 @@ test('the page writes the markup, then the three fields; a postback keeps the po
   const page = await browser.newPage();
   await page.goto(`${site}?urls=${feeds}`);
   await Promise.all([page.waitForNavigation(), page.evaluate(() => {
-    RSSURLsHidden.value = '/stubs/feeds/events.xml';
+    document.forms[0].action = '?urls=/stubs/feeds/events.xml&theme=eggplant';
     document.forms[0].submit();
   })]);
   assert.equal(await page.inputValue('#RSSURLsHidden'), '/stubs/feeds/events.xml');
+  assert.equal(await page.inputValue('#Theme'), 'eggplant');
 });
 
 test('the feeds show as tabs in the chosen theme', async () => {
