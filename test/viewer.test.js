@@ -33,8 +33,7 @@ test('the page writes the markup, then the three fields; a postback writes the s
   assert.ok(at.every((p, i) => p > (at[i - 1] ?? -1)), html);
   assert.match(await (await fetch(`${site}?headers=News`)).text(), /id="RSSURLsHidden" name="ctl01\$RSSURLsHidden" \/>/);
 
-  const page = await browser.newPage();
-  await page.goto(`${site}?urls=${feeds}`);
+  const page = await open(`urls=${feeds}`);
   await Promise.all([page.waitForNavigation(), page.evaluate(() => {
     document.forms[0].action = '?urls=/stubs/feeds/events.xml&theme=eggplant';
     document.forms[0].submit();
